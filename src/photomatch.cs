@@ -607,6 +607,8 @@ namespace PhotoMatch
         {
           // look for a file with .jpg extension in the current directory
           string[] filenames = Directory.GetFiles(sourceDir, "*.jpg");
+          // in name order, as Windows lists them; other systems list them in no set order
+          Array.Sort(filenames, StringComparer.OrdinalIgnoreCase);
 
           // enumerate through the list of jpg files in the current folder
           foreach (string fileName in filenames)
