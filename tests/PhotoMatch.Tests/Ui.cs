@@ -16,16 +16,16 @@ namespace PhotoMatch.Tests
     static class Ui
     {
         /// <summary>
-        /// A folder of gray JPEGs; draw may paint photo i (its rectangles are painted in gray 200,
-        /// under the 255 that the histograms leave out).
+        /// A folder of gray JPEGs, photo i width + i * widthStep pixels wide; draw may paint photo i
+        /// (its rectangles are painted in gray 200, under the 255 that the histograms leave out).
         /// </summary>
-        public static string Photos(int count, Func<int, Rectangle[]> draw = null, int width = 80, int height = 60)
+        public static string Photos(int count, Func<int, Rectangle[]> draw = null, int width = 80, int widthStep = 0)
         {
             string dir = Path.Combine(Path.GetTempPath(), "pm-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             for (int i = 0; i < count; i++)
             {
-                using (Bitmap bmp = new Bitmap(width, height))
+                using (Bitmap bmp = new Bitmap(width + i * widthStep, 60))
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
                     g.Clear(Color.FromArgb(100, 100, 100));
@@ -63,10 +63,11 @@ namespace PhotoMatch.Tests
             return timer;
         }
 
-        public static void Until(Func<bool> done)
+        /// <summary>Lets the window work until done() or until ms have passed.</summary>
+        public static void Until(Func<bool> done, int ms = 10000)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 10000)
+            while (!done() && sw.ElapsedMilliseconds < ms)
                 Application.DoEvents();
         }
     }
