@@ -489,7 +489,7 @@ namespace PhotoMatch
 			tbEnd.Value = fMain.lstPhoto.Items.Count;
 			lblEndFrame.Text = tbEnd.Value.ToString();
 
-			fMain.exportpath = pm.dirPhotos + "\\video.mp4";
+			fMain.exportpath = Path.Combine(pm.dirPhotos, "video.mp4");
 			lblInputDir.Text = fMain.exportpath;
 
 			lblTotalFrame.Text = (tbEnd.Value - tbStart.Value + 1).ToString();
@@ -660,12 +660,12 @@ namespace PhotoMatch
 							
 				Bitmap CurImg = (Bitmap) Bitmap.FromFile(fMain.pm.MatchPhotos[nStart-2].Filepath);
 			
-				if (File.Exists("temp\\temp.avi"))
+				if (File.Exists(Path.Combine("temp", "temp.avi")))
 				{
-					File.Delete("temp\\temp.avi");
+					File.Delete(Path.Combine("temp", "temp.avi"));
 				}
 
-				AviManager aviFile = new AviManager("temp\\temp.avi", false);
+				AviManager aviFile = new AviManager(Path.Combine("temp", "temp.avi"), false);
 				VideoStream aviStream = aviFile.AddVideoStream(false, this.avi_FrameRate, CurImg);
 	
 				Image<Bgr, byte> img = new Image<Bgr, byte>(CurImg.Width, CurImg.Height, new Bgr(0, 0, 0));
@@ -724,12 +724,12 @@ namespace PhotoMatch
 				this.IsConvertProcess = false;
 				aviFile.Close();
 
-				string strTempFile = rootedData + "\\temp.mp4";
+				string strTempFile = Path.Combine(rootedData, "temp.mp4");
 				string AviExportName = lblInputDir.Text;
 
 				string strFrameSize = " -s " + this.SizeValue + " ";
 
-				string CmdArg = "-sameq -y -i  " + "temp\\temp.avi" + "  " + strFrameSize +  strTempFile;
+				string CmdArg = "-sameq -y -i  " + Path.Combine("temp", "temp.avi") + "  " + strFrameSize +  strTempFile;
 				
 				Process ffmpeg;
 				ffmpeg = new Process();
@@ -750,8 +750,8 @@ namespace PhotoMatch
 				File.Copy(strTempFile, AviExportName);
 				File.Delete(strTempFile);
 				
-				if (File.Exists("temp\\temp.avi")) {
-					File.Delete("temp\\temp.avi");
+				if (File.Exists(Path.Combine("temp", "temp.avi"))) {
+					File.Delete(Path.Combine("temp", "temp.avi"));
 				}
 
 				pbar.Value = pbar.Maximum;
