@@ -102,15 +102,12 @@ public class VideoStream
   public void AddFrame(Bitmap bmp)
   {
     byte[] frame = new byte[frameSize];
-    using (Bitmap bgr = bmp.Clone(new Rectangle(0, 0, width, height), System.Drawing.Imaging.PixelFormat.Format24bppRgb))
-    {
-      System.Drawing.Imaging.BitmapData bd = bgr.LockBits(new Rectangle(0, 0, width, height),
-        System.Drawing.Imaging.ImageLockMode.ReadOnly, bgr.PixelFormat);
-      int stride = frameSize / height;
-      for (int y = 0; y < height; y++)
-        System.Runtime.InteropServices.Marshal.Copy(bd.Scan0 + y * bd.Stride, frame, (height - 1 - y) * stride, width * 3);
-      bgr.UnlockBits(bd);
-    }
+    System.Drawing.Imaging.BitmapData bd = bmp.LockBits(new Rectangle(0, 0, width, height),
+      System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+    int stride = frameSize / height;
+    for (int y = 0; y < height; y++)
+      System.Runtime.InteropServices.Marshal.Copy(bd.Scan0 + y * bd.Stride, frame, (height - 1 - y) * stride, width * 3);
+    bmp.UnlockBits(bd);
     frameOffsets.Add(file.BaseStream.Position - moviAt);
     Fourcc("00db");
     file.Write(frameSize);
