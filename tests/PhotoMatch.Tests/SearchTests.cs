@@ -52,6 +52,16 @@ namespace PhotoMatch.Tests
         }
 
         [Fact]
+        public void NextSearchWrapsPastTheLastPhotoToTheFirst()
+        {
+            FrmMain main = Open(6, i => i <= 1 ? new[] { new Rectangle(5, 5, 10, 10) } : new Rectangle[0]);
+            main.lstPhoto.SelectedIndex = 3;
+            main.btnNextSearch.PerformClick();
+            Assert.Equal(0, main.lstPhoto.SelectedIndex);
+            main.Close();
+        }
+
+        [Fact]
         public void AChangeOutsideTheROIIsNotFound()
         {
             FrmMain main = Open(6, i => i >= 3 ? new[] { new Rectangle(55, 5, 10, 10) } : new Rectangle[0]);
