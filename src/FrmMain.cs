@@ -94,13 +94,10 @@ namespace PhotoMatch
             {
                 PicView.ViewScale = 1;
                 PicView.resetMode = 1;
-                PicView.ROI_Reset();
+                PicView.ROI_Reset();          // PhotoView.ROI hands the new ROI to pm
                 PicView.resetMode = 0;
                 PicView.CenterImage();
                 PicView.ImageSizeMode = SizeMode.RatioStretch;
-
-                PicView.pm = pm;
-                pm.ROI_set(PicView.ROI);
             }
         }
 
