@@ -49,9 +49,9 @@ namespace PhotoMatch
 		private System.Windows.Forms.TextBox txtFrameLimit;
 		private const int HowDeepToScan = 1;
 		public 	int avi_FrameRate = 10;
-		private const double FilterHigh = 0.1;
+		private const double FilterHigh = 0.13;
 		private const double FilterMedium = 0.11;
-		private const double FilterLow = 0.13;
+		private const double FilterLow = 0.1;
 		private const double FilterNone = 0;
 		public int FilterLvl = 0;
 		public double FilterValue = 0;
@@ -600,6 +600,9 @@ namespace PhotoMatch
 		
 		private void btnExport_Click(object sender, System.EventArgs e)
 		{			
+			// DoEvents lets this click in while a conversion runs; a second one would delete its files
+			if (IsConvertProcess) return;
+
 			if (fMain.lstPhoto.Items.Count == 0)
 			{
 				MessageBox.Show("Sorry, there is no photo in the folder", "Export Error");
@@ -637,6 +640,7 @@ namespace PhotoMatch
 
 		public string Convert2Video()
 		{
+			AviManager aviFile = null;
 			try
 			{
 				IsConvertProcess = true;
@@ -665,10 +669,11 @@ namespace PhotoMatch
 					File.Delete(Path.Combine("temp", "temp.avi"));
 				}
 
-				AviManager aviFile = new AviManager(Path.Combine("temp", "temp.avi"), false);
+				aviFile = new AviManager(Path.Combine("temp", "temp.avi"), false);
 				VideoStream aviStream = aviFile.AddVideoStream(false, this.avi_FrameRate, CurImg);
 	
 				Image<Bgr, byte> img = new Image<Bgr, byte>(CurImg.Width, CurImg.Height, new Bgr(0, 0, 0));
+				CurImg.Dispose();
 		
 				///////
 				///////When it strarts conversion
@@ -723,6 +728,7 @@ namespace PhotoMatch
 				///////
 				this.IsConvertProcess = false;
 				aviFile.Close();
+				aviFile = null;
 
 				string strTempFile = Path.Combine(rootedData, "temp.mp4");
 				string AviExportName = lblInputDir.Text;
@@ -784,6 +790,7 @@ namespace PhotoMatch
 			catch (Exception) 
 			{
 				this.IsConvertProcess = false;
+				if (aviFile != null) aviFile.Close();
 
 				fMain.hScrollBar1.Enabled = true;
 				fMain.fbs_hsbar1.Enabled = true;
@@ -815,10 +822,11 @@ namespace PhotoMatch
 
 		public DenseHistogram calHistBitmap(Bitmap bmpSrc) {
 			Image<Bgr, byte> imgSrc = new Image<Bgr, byte>(bmpSrc);
-			Image<Gray, byte> imgDes = imgSrc.Split()[0];
+			Image<Gray, byte>[] imgChans = imgSrc.Split();
+			Image<Gray, byte> imgDes = imgChans[0];
 			
 			int number_of_bins = 8;
-			RangeF range = new RangeF(0, 255);
+			RangeF range = new RangeF(0, 256);
 
 			DenseHistogram dhGramImg = new DenseHistogram(number_of_bins, range);	
 
@@ -828,6 +836,8 @@ namespace PhotoMatch
 			imgSrc.Dispose();
 			imgSrc.Dispose();
 			imgDes.Dispose();
+			imgChans[1].Dispose();
+			imgChans[2].Dispose();
 
 			return dhGramImg;
 		}
@@ -835,7 +845,7 @@ namespace PhotoMatch
 		private void btnChange_Click(object sender, System.EventArgs e)
 		{
 			dlgSaveFile.FileName = lblInputDir.Text;
-			dlgSaveFile.Filter = "video files(*.mp4)|";
+			dlgSaveFile.Filter = "video files(*.mp4)|*.mp4";
 			dlgSaveFile.InitialDirectory = Path.GetDirectoryName(lblInputDir.Text);
 
 			if (dlgSaveFile.ShowDialog() == DialogResult.OK)

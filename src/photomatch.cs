@@ -161,9 +161,8 @@ namespace PhotoMatch
         histG[idx] = calHist(orgPhoto.Filepath, 1, idx);
       }
 
-      // i runs from 1 to Count-2, so the start photo itself is never compared and at most Count-2
-      // photos are visited.
-      for (i = 1; i < files.Count - 1; )
+      // i runs from 1 to Count-1, so every photo but the start photo itself can be visited.
+      for (i = 1; i < files.Count; )
       {
         System.Windows.Forms.Application.DoEvents();
         if ( IsSearchCancel == true)
@@ -232,7 +231,7 @@ namespace PhotoMatch
           // photo are not computed.
           if (valueG < SenseValue) matchCnt++;
 
-          Console.WriteLine(valueAll.ToString());
+          Console.WriteLine(valueG.ToString());
 
           if( matchCnt > 0)
           {
@@ -262,6 +261,7 @@ namespace PhotoMatch
           {
             // The unchanged quarter becomes the baseline, so slow drift across many photos is not
             // accumulated.
+            histG[idx].Dispose();
             histG[idx] = hist1G[idx];
           }
         }
@@ -336,7 +336,7 @@ namespace PhotoMatch
 
       System.Windows.Forms.Application.DoEvents();
 
-      for (i = 1; i < files.Count - 1; )
+      for (i = 1; i < files.Count; )
       {
         System.Windows.Forms.Application.DoEvents();
         if (IsSearchCancel == true)
@@ -400,7 +400,7 @@ namespace PhotoMatch
           matchCnt = 0;
           if (valueG < SenseValue) matchCnt++;
 
-          Console.WriteLine(valueAll.ToString());
+          Console.WriteLine(valueG.ToString());
 
           if (matchCnt > 0)
           {
@@ -427,6 +427,7 @@ namespace PhotoMatch
           }
           else
           {
+            histG[idx].Dispose();
             histG[idx] = hist1G[idx];
           }
         }
@@ -501,19 +502,19 @@ namespace PhotoMatch
       // set parameter
       //----------------
       int hist_size = 4;     // number of bin size
-      // Four bins over 0-255, so each bin spans about 64 intensity levels and only coarse changes
-      // move the counts.
-      Emgu.CV.Structure.RangeF hist_range = new Emgu.CV.Structure.RangeF(0, 255);
+      // Four bins over 0-255 (256 is the exclusive upper bound), so each bin spans 64 intensity
+      // levels and only coarse changes move the counts.
+      Emgu.CV.Structure.RangeF hist_range = new Emgu.CV.Structure.RangeF(0, 256);
 
       DenseHistogram hist = new DenseHistogram(hist_size, hist_range);
       hist.Calculate<Byte>(new Image<Gray, Byte>[] { histChan[ch] }, false, null);
 
       // The histogram returned belongs to the caller; the decoded image, the cropped bitmap and
-      // the chosen channel are released here.
+      // the channels are released here.
       histSrc.Dispose();
       bmp2.Dispose();
       histMiddle.Dispose();
-      histChan[ch].Dispose();
+      foreach (Image<Gray, byte> chan in histChan) chan.Dispose();
 
       return hist;
     } // public DenseHistogram calHist( string src, int ch, int area )
@@ -566,12 +567,16 @@ namespace PhotoMatch
       // img3 receives the per-pixel absolute difference of the two photos, which must have the
       // same size.
       CvInvoke.cvAbsDiff(img1, img2, img3);
-      // Differences above 10 become 255 and the rest 0, turning img3 into a mask for the copy.
+      // Differences above 10 become 255 and the rest 0; its gray copy is the single-channel mask
+      // the copy needs.
       CvInvoke.cvThreshold(img3, img3, 10, 255, Emgu.CV.CvEnum.THRESH.CV_THRESH_BINARY);
-      CvInvoke.cvCopy(img2, img4, img3);
+      Image<Gray, byte> mask = img3.Convert<Gray, byte>();
+      CvInvoke.cvCopy(img2, img4, mask);
 
-      // The box shows the ROI cut from the first photo, so the ROI must lie inside it.
-      Bitmap bmp = img1.Bitmap.Clone(ROI, img1.Bitmap.PixelFormat);
+      // The box shows the ROI of the mix: the first photo with the changed pixels of the second,
+      // so the ROI must lie inside it.
+      Bitmap bmp = img4.Bitmap.Clone(ROI, img4.Bitmap.PixelFormat);
+      img1.Dispose(); img2.Dispose(); img3.Dispose(); img4.Dispose(); mask.Dispose();
 
       box.Image = bmp;
     }  //public void mixPhoto(string src1, string src2, PictureBox box)
@@ -619,7 +624,8 @@ namespace PhotoMatch
           }
 
           // recurse into subdirectories of this directory
-          string[] subdirectoryEntries = Directory.GetDirectories(sourceDir, "*.jpg");
+          string[] subdirectoryEntries = Directory.GetDirectories(sourceDir);
+          Array.Sort(subdirectoryEntries, StringComparer.OrdinalIgnoreCase);
           foreach (string subdirectory in subdirectoryEntries)
           {
             // Do not iterate through reparse points

@@ -58,15 +58,13 @@ namespace Emgu.CV
       return threshold;
     }
 
-    /// <summary>Copies the pixels whose mask is not 0; the mask has one channel or as many as src.</summary>
+    /// <summary>Copies the pixels whose mask is not 0; as in OpenCV, the mask has one channel.</summary>
     public static void cvCopy<TColor, TDepth, TMask>(Image<TColor, TDepth> src, Image<TColor, TDepth> dst, Image<TMask, TDepth> mask)
       where TColor : struct, IColor where TMask : struct, IColor where TDepth : new()
     {
+      if (mask.Channels != 1) throw new ArgumentException("the mask must have one channel");
       for (int i = 0; i < dst.Data.Length; i++)
-      {
-        int m = mask.Channels == 1 ? i / src.Channels : i;
-        if (mask.Data[m] != 0) dst.Data[i] = src.Data[i];
-      }
+        if (mask.Data[i / src.Channels] != 0) dst.Data[i] = src.Data[i];
       dst.Changed();
     }
   }

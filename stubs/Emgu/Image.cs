@@ -63,6 +63,14 @@ namespace Emgu.CV
       return bmp;
     }
 
+    /// <summary>The image in another color, as OpenCV converts BGR to gray.</summary>
+    public Image<TOtherColor, TOtherDepth> Convert<TOtherColor, TOtherDepth>()
+      where TOtherColor : struct, IColor where TOtherDepth : new()
+    {
+      using (Bitmap bmp = ToBitmap())
+        return new Image<TOtherColor, TOtherDepth>(bmp);
+    }
+
     /// <summary>One single-channel image for each channel, in channel order.</summary>
     public Image<Gray, TDepth>[] Split()
     {

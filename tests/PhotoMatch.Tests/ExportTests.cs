@@ -32,7 +32,7 @@ namespace PhotoMatch.Tests
         /// Exports photos start to end (from 1; 0 leaves it as it opens) at 1280x720 with Start Video
         /// Export; returns the titles of the message boxes.
         /// </summary>
-        private static string Export(FrmMain main, int start, int end, int darkFrameFilter = 0)
+        private static string Export(FrmMain main, int start, int end, int darkFrameFilter = 0, bool clickTwice = false)
         {
             if (start > 0) main.lstPhoto.SelectedIndex = start - 1;
             FrmExport frm = OpenExport(main);
@@ -40,9 +40,12 @@ namespace PhotoMatch.Tests
             frm.cmbFrameSize.SelectedIndex = 1;
             frm.comboBox3.SelectedIndex = darkFrameFilter;
             string said = "";
+            Button btnExport = (Button)frm.Controls.Find("btnExport", true)[0];
+            // the second click waits in the queue until the conversion lets messages run
+            if (clickTwice) frm.BeginInvoke(new Action(btnExport.PerformClick));
             using (Timer timer = Ui.WhenOpen(f => { said += f.Text; f.Close(); }))
             {
-                ((Button)frm.Controls.Find("btnExport", true)[0]).PerformClick();
+                btnExport.PerformClick();
             }
             return said;
         }
@@ -84,6 +87,16 @@ namespace PhotoMatch.Tests
             FrmMain main = Ui.Open(dir);
             Export(main, 2, 4, 3);
             Assert.Equal("1280,720,2", Probe(Path.Combine(dir, "video.mp4")));
+            main.Close();
+        }
+
+        [Fact]
+        public void AClickOnStartDuringTheExportIsIgnored()
+        {
+            string dir = Ui.Photos(5);
+            FrmMain main = Ui.Open(dir);
+            Assert.DoesNotContain("Error", Export(main, 2, 4, clickTwice: true));
+            Assert.Equal("1280,720,3", Probe(Path.Combine(dir, "video.mp4")));
             main.Close();
         }
 

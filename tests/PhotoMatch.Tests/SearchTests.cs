@@ -42,7 +42,9 @@ namespace PhotoMatch.Tests
             FrmMain main = Open(6, i => i >= 3 ? new[] { new Rectangle(5, 5, 10, 10) } : new Rectangle[0]);
             main.btnNextSearch.PerformClick();
             Assert.Equal(3, main.lstPhoto.SelectedIndex);
-            Assert.Equal(LeftHalf.Size, ((PictureBox)main.Controls.Find("picMatch", true)[0]).Image.Size);
+            Bitmap mix = (Bitmap)((PictureBox)main.Controls.Find("picMatch", true)[0]).Image;
+            Assert.Equal(LeftHalf.Size, mix.Size);
+            Assert.True(mix.GetPixel(8, 8).G > 150);        // the change, from the photo found
             Assert.True(main.mnuFile.Enabled && main.hScrollBar1.Enabled && !main.btnSearch.TabStop);
 
             main.btnEnd.PerformClick();
@@ -58,6 +60,19 @@ namespace PhotoMatch.Tests
             main.lstPhoto.SelectedIndex = 3;
             main.btnNextSearch.PerformClick();
             Assert.Equal(0, main.lstPhoto.SelectedIndex);
+            main.Close();
+        }
+
+        [Fact]
+        public void ASearchReachesEveryOtherPhoto()
+        {
+            FrmMain main = Open(6, i => i == 5 ? new[] { new Rectangle(5, 5, 10, 10) } : new Rectangle[0]);
+            main.btnNextSearch.PerformClick();
+            Assert.Equal(5, main.lstPhoto.SelectedIndex);
+
+            main.lstPhoto.SelectedIndex = 4;
+            main.btnPrevSearch.PerformClick();
+            Assert.Equal(5, main.lstPhoto.SelectedIndex);
             main.Close();
         }
 

@@ -17,7 +17,7 @@ namespace PhotoMatch.Tests
     {
         /// <summary>
         /// A folder of gray JPEGs, photo i width + i * widthStep pixels wide; draw may paint photo i
-        /// (its rectangles are painted in gray 200, under the 255 that the histograms leave out).
+        /// (its rectangles are painted in gray 200).
         /// </summary>
         public static string Photos(int count, Func<int, Rectangle[]> draw = null, int width = 80, int widthStep = 0)
         {
