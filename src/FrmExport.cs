@@ -55,9 +55,9 @@ namespace PhotoMatch
 		private const double FilterNone = 0;
 		public int FilterLvl = 0;
 		public double FilterValue = 0;
-		public ComboBox comboBox1;
+		public ComboBox cmbFrameRate;
 		private System.Windows.Forms.Label label4;
-		public System.Windows.Forms.ComboBox comboBox3;
+		public System.Windows.Forms.ComboBox cmbFrameFilter;
 
 		private const string Size640 = "640x480";
 		private const string Size1280 = "1280x720";
@@ -112,11 +112,11 @@ namespace PhotoMatch
 			this.btnChange = new System.Windows.Forms.Button();
 			this.lblStartFrame = new System.Windows.Forms.Label();
 			this.lblStartPhoto = new System.Windows.Forms.Label();
-			this.comboBox3 = new System.Windows.Forms.ComboBox();
+			this.cmbFrameFilter = new System.Windows.Forms.ComboBox();
 			this.lblFrameFilter = new System.Windows.Forms.Label();
 			this.cmbFrameSize = new System.Windows.Forms.ComboBox();
 			this.lblFrameSize = new System.Windows.Forms.Label();
-			this.comboBox1 = new System.Windows.Forms.ComboBox();
+			this.cmbFrameRate = new System.Windows.Forms.ComboBox();
 			this.label4 = new System.Windows.Forms.Label();
 			this.txtFrameLimit = new System.Windows.Forms.TextBox();
 			this.label3 = new System.Windows.Forms.Label();
@@ -175,11 +175,11 @@ namespace PhotoMatch
 			this.groupBox2.Controls.Add(this.btnChange);
 			this.groupBox2.Controls.Add(this.lblStartFrame);
 			this.groupBox2.Controls.Add(this.lblStartPhoto);
-			this.groupBox2.Controls.Add(this.comboBox3);
+			this.groupBox2.Controls.Add(this.cmbFrameFilter);
 			this.groupBox2.Controls.Add(this.lblFrameFilter);
 			this.groupBox2.Controls.Add(this.cmbFrameSize);
 			this.groupBox2.Controls.Add(this.lblFrameSize);
-			this.groupBox2.Controls.Add(this.comboBox1);
+			this.groupBox2.Controls.Add(this.cmbFrameRate);
 			this.groupBox2.Controls.Add(this.label4);
 			this.groupBox2.Controls.Add(this.txtFrameLimit);
 			this.groupBox2.Controls.Add(this.label3);
@@ -226,20 +226,20 @@ namespace PhotoMatch
 			this.lblStartPhoto.TabIndex = 6;
 			this.lblStartPhoto.Text = "Starting Photo(current picture is default):";
 			// 
-			// comboBox3
+			// cmbFrameFilter
 			// 
-			this.comboBox3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox3.FormattingEnabled = true;
-			this.comboBox3.Items.AddRange(new object[] {
+			this.cmbFrameFilter.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbFrameFilter.FormattingEnabled = true;
+			this.cmbFrameFilter.Items.AddRange(new object[] {
 				"None",
 				"Low",
 				"Medium",
 				"High"});
-			this.comboBox3.Location = new System.Drawing.Point(416, 140);
-			this.comboBox3.Name = "comboBox3";
-			this.comboBox3.Size = new System.Drawing.Size(67, 21);
-			this.comboBox3.TabIndex = 22;
-			this.comboBox3.SelectedIndexChanged += new System.EventHandler(this.comboBox3_SelectedIndexChanged);
+			this.cmbFrameFilter.Location = new System.Drawing.Point(416, 140);
+			this.cmbFrameFilter.Name = "cmbFrameFilter";
+			this.cmbFrameFilter.Size = new System.Drawing.Size(67, 21);
+			this.cmbFrameFilter.TabIndex = 22;
+			this.cmbFrameFilter.SelectedIndexChanged += new System.EventHandler(this.cmbFrameFilter_SelectedIndexChanged);
 			// 
 			// lblFrameFilter
 			// 
@@ -272,21 +272,21 @@ namespace PhotoMatch
 			this.lblFrameSize.TabIndex = 19;
 			this.lblFrameSize.Text = "Frame Size:";
 			// 
-			// comboBox1
+			// cmbFrameRate
 			// 
-			this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox1.FormattingEnabled = true;
-			this.comboBox1.Items.AddRange(new object[] {
+			this.cmbFrameRate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cmbFrameRate.FormattingEnabled = true;
+			this.cmbFrameRate.Items.AddRange(new object[] {
 				"1",
 				"5",
 				"10",
 				"20",
 				"30"});
-			this.comboBox1.Location = new System.Drawing.Point(433, 81);
-			this.comboBox1.Name = "comboBox1";
-			this.comboBox1.Size = new System.Drawing.Size(50, 21);
-			this.comboBox1.TabIndex = 18;
-			this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+			this.cmbFrameRate.Location = new System.Drawing.Point(433, 81);
+			this.cmbFrameRate.Name = "cmbFrameRate";
+			this.cmbFrameRate.Size = new System.Drawing.Size(50, 21);
+			this.cmbFrameRate.TabIndex = 18;
+			this.cmbFrameRate.SelectedIndexChanged += new System.EventHandler(this.cmbFrameRate_SelectedIndexChanged);
 			// 
 			// label4
 			// 
@@ -494,10 +494,10 @@ namespace PhotoMatch
 
 			lblTotalFrame.Text = (tbEnd.Value - tbStart.Value + 1).ToString();
 			
-			comboBox1.Text = avi_FrameRate.ToString();
+			cmbFrameRate.Text = avi_FrameRate.ToString();
 
 			cmbFrameSize.SelectedIndex = SizeLvl;
-			comboBox3.SelectedIndex = FilterLvl;
+			cmbFrameFilter.SelectedIndex = FilterLvl;
 		}
 
 		private void FrmExport_Closing(object sender, System.Windows.Forms.FormClosingEventArgs e)
@@ -905,30 +905,30 @@ namespace PhotoMatch
 			}
 		}
 
-		private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cmbFrameRate_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			this.avi_FrameRate = Convert.ToInt32(comboBox1.SelectedItem.ToString());
+			this.avi_FrameRate = Convert.ToInt32(cmbFrameRate.SelectedItem.ToString());
 		}
 
-		private void comboBox3_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cmbFrameFilter_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			switch (comboBox3.SelectedIndex)
+			switch (cmbFrameFilter.SelectedIndex)
 			{
 				case 0:
 					this.FilterValue = FilterNone;
-					this.FilterLvl = comboBox3.SelectedIndex;
+					this.FilterLvl = cmbFrameFilter.SelectedIndex;
 					break;
 				case 1:
 					this.FilterValue = FilterLow;
-					this.FilterLvl = comboBox3.SelectedIndex;
+					this.FilterLvl = cmbFrameFilter.SelectedIndex;
 					break;
 				case 2:
 					this.FilterValue = FilterMedium;
-					this.FilterLvl = comboBox3.SelectedIndex;
+					this.FilterLvl = cmbFrameFilter.SelectedIndex;
 					break;
 				case 3:
 					this.FilterValue = FilterHigh;
-					this.FilterLvl = comboBox3.SelectedIndex;
+					this.FilterLvl = cmbFrameFilter.SelectedIndex;
 					break;
 			}
 		}

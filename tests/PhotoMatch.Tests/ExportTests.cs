@@ -38,7 +38,7 @@ namespace PhotoMatch.Tests
             FrmExport frm = OpenExport(main);
             if (end > 0) ((TrackBar)frm.Controls.Find("tbEnd", true)[0]).Value = end;
             frm.cmbFrameSize.SelectedIndex = 1;
-            frm.comboBox3.SelectedIndex = darkFrameFilter;
+            frm.cmbFrameFilter.SelectedIndex = darkFrameFilter;
             string said = "";
             Button btnExport = (Button)frm.Controls.Find("btnExport", true)[0];
             // the second click waits in the queue until the conversion lets messages run
