@@ -23,7 +23,7 @@ namespace PhotoMatch
 		private System.Windows.Forms.Button btnCancel;
 
 		private System.Windows.Forms.Label lblPhotoDir;
-		private System.Windows.Forms.Label lblInputDir;
+		private System.Windows.Forms.Label lblExportFile;
 
 		private System.Windows.Forms.SaveFileDialog dlgSaveFile;
 
@@ -126,7 +126,7 @@ namespace PhotoMatch
 			this.pbar = new System.Windows.Forms.ProgressBar();
 			this.lblEndPhoto = new System.Windows.Forms.Label();
 			this.tbStart = new System.Windows.Forms.TrackBar();
-			this.lblInputDir = new System.Windows.Forms.Label();
+			this.lblExportFile = new System.Windows.Forms.Label();
 			this.btnExport = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
 			this.tbEnd = new System.Windows.Forms.TrackBar();
@@ -189,7 +189,7 @@ namespace PhotoMatch
 			this.groupBox2.Controls.Add(this.pbar);
 			this.groupBox2.Controls.Add(this.lblEndPhoto);
 			this.groupBox2.Controls.Add(this.tbStart);
-			this.groupBox2.Controls.Add(this.lblInputDir);
+			this.groupBox2.Controls.Add(this.lblExportFile);
 			this.groupBox2.Controls.Add(this.btnExport);
 			this.groupBox2.Controls.Add(this.label1);
 			this.groupBox2.Controls.Add(this.tbEnd);
@@ -369,12 +369,12 @@ namespace PhotoMatch
 			this.tbStart.TabIndex = 4;
 			this.tbStart.Scroll += new System.EventHandler(this.tbStart_Scroll);
 			// 
-			// lblInputDir
+			// lblExportFile
 			// 
-			this.lblInputDir.Location = new System.Drawing.Point(15, 211);
-			this.lblInputDir.Name = "lblInputDir";
-			this.lblInputDir.Size = new System.Drawing.Size(251, 61);
-			this.lblInputDir.TabIndex = 3;
+			this.lblExportFile.Location = new System.Drawing.Point(15, 211);
+			this.lblExportFile.Name = "lblExportFile";
+			this.lblExportFile.Size = new System.Drawing.Size(251, 61);
+			this.lblExportFile.TabIndex = 3;
 			// 
 			// btnExport
 			// 
@@ -490,7 +490,7 @@ namespace PhotoMatch
 			lblEndFrame.Text = tbEnd.Value.ToString();
 
 			fMain.exportpath = Path.Combine(pm.dirPhotos, "video.mp4");
-			lblInputDir.Text = fMain.exportpath;
+			lblExportFile.Text = fMain.exportpath;
 
 			lblTotalFrame.Text = (tbEnd.Value - tbStart.Value + 1).ToString();
 			
@@ -615,7 +615,7 @@ namespace PhotoMatch
 				return;
 			}
 
-			if (lblInputDir.Text != "") 
+			if (lblExportFile.Text != "") 
 			{
 				string strFrameLimit = txtFrameLimit.Text;
 				int FrameLimit = System.Convert.ToInt32(strFrameLimit);
@@ -625,10 +625,10 @@ namespace PhotoMatch
 					return;
 				}
 
-				if (System.IO.File.Exists(lblInputDir.Text)) {
+				if (System.IO.File.Exists(lblExportFile.Text)) {
 					DialogResult result = MessageBox.Show("Are you sure to overwrite it?", Application.CompanyName, MessageBoxButtons.OKCancel);
 					if (result == DialogResult.OK) {
-						System.IO.File.Delete(lblInputDir.Text);							
+						System.IO.File.Delete(lblExportFile.Text);							
 						Convert2Video();						
 					}
 				}
@@ -731,7 +731,7 @@ namespace PhotoMatch
 				aviFile = null;
 
 				string strTempFile = Path.Combine(rootedData, "temp.mp4");
-				string AviExportName = lblInputDir.Text;
+				string AviExportName = lblExportFile.Text;
 
 				string strFrameSize = " -s " + this.SizeValue + " ";
 
@@ -844,14 +844,14 @@ namespace PhotoMatch
 
 		private void btnChange_Click(object sender, System.EventArgs e)
 		{
-			dlgSaveFile.FileName = lblInputDir.Text;
+			dlgSaveFile.FileName = lblExportFile.Text;
 			dlgSaveFile.Filter = "video files(*.mp4)|*.mp4";
-			dlgSaveFile.InitialDirectory = Path.GetDirectoryName(lblInputDir.Text);
+			dlgSaveFile.InitialDirectory = Path.GetDirectoryName(lblExportFile.Text);
 
 			if (dlgSaveFile.ShowDialog() == DialogResult.OK)
 			{
-				lblInputDir.Text = dlgSaveFile.FileName;
-				fMain.exportpath = lblInputDir.Text;
+				lblExportFile.Text = dlgSaveFile.FileName;
+				fMain.exportpath = lblExportFile.Text;
 			}
 		}
 
