@@ -648,14 +648,14 @@ namespace PhotoMatch
 				int nStart = tbStart.Value + 1;
 
 				// Export photo to temp folder
-				string rootedData = "temp";
+				string tempDir = "temp";
 				
 				try
 				{
-					bool isExists = Directory.Exists(rootedData);
+					bool isExists = Directory.Exists(tempDir);
 	
 					if (!isExists) 
-						Directory.CreateDirectory(rootedData);
+						Directory.CreateDirectory(tempDir);
 				}
 				catch(Exception)
 				{
@@ -664,12 +664,12 @@ namespace PhotoMatch
 							
 				Bitmap CurImg = (Bitmap) Bitmap.FromFile(fMain.pm.MatchPhotos[nStart-2].Filepath);
 			
-				if (File.Exists(Path.Combine("temp", "temp.avi")))
+				if (File.Exists(Path.Combine(tempDir, "temp.avi")))
 				{
-					File.Delete(Path.Combine("temp", "temp.avi"));
+					File.Delete(Path.Combine(tempDir, "temp.avi"));
 				}
 
-				aviFile = new AviManager(Path.Combine("temp", "temp.avi"), false);
+				aviFile = new AviManager(Path.Combine(tempDir, "temp.avi"), false);
 				VideoStream aviStream = aviFile.AddVideoStream(false, this.avi_FrameRate, CurImg);
 	
 				Image<Bgr, byte> img = new Image<Bgr, byte>(CurImg.Width, CurImg.Height, new Bgr(0, 0, 0));
@@ -703,14 +703,14 @@ namespace PhotoMatch
 					DenseHistogram TestHist;
 
 					double nDiff = 1;
-				HISTOGRAM_COMP_METHOD IM = HISTOGRAM_COMP_METHOD.CV_COMP_BHATTACHARYYA;
+				HISTOGRAM_COMP_METHOD compareMethod = HISTOGRAM_COMP_METHOD.CV_COMP_BHATTACHARYYA;
 					if (this.FilterValue == 0) {
 						nDiff = 1;
 					}
 					else {
 						TestHist = calHistBitmap(CurImg);
 						
-						nDiff = CvInvoke.cvCompareHist(BaseHist, TestHist, IM);
+						nDiff = CvInvoke.cvCompareHist(BaseHist, TestHist, compareMethod);
 
 						TestHist.Dispose();
 					}	
@@ -730,12 +730,12 @@ namespace PhotoMatch
 				aviFile.Close();
 				aviFile = null;
 
-				string strTempFile = Path.Combine(rootedData, "temp.mp4");
-				string AviExportName = lblExportFile.Text;
+				string strTempFile = Path.Combine(tempDir, "temp.mp4");
+				string ExportName = lblExportFile.Text;
 
 				string strFrameSize = " -s " + this.SizeValue + " ";
 
-				string CmdArg = "-sameq -y -i  " + Path.Combine("temp", "temp.avi") + "  " + strFrameSize +  strTempFile;
+				string CmdArg = "-sameq -y -i  " + Path.Combine(tempDir, "temp.avi") + "  " + strFrameSize +  strTempFile;
 				
 				Process ffmpeg;
 				ffmpeg = new Process();
@@ -751,13 +751,13 @@ namespace PhotoMatch
 				ffmpeg.Close();
 				ffmpeg.Dispose();
 
-				if (File.Exists(AviExportName)) File.Delete(AviExportName);
+				if (File.Exists(ExportName)) File.Delete(ExportName);
 				
-				File.Copy(strTempFile, AviExportName);
+				File.Copy(strTempFile, ExportName);
 				File.Delete(strTempFile);
 				
-				if (File.Exists(Path.Combine("temp", "temp.avi"))) {
-					File.Delete(Path.Combine("temp", "temp.avi"));
+				if (File.Exists(Path.Combine(tempDir, "temp.avi"))) {
+					File.Delete(Path.Combine(tempDir, "temp.avi"));
 				}
 
 				pbar.Value = pbar.Maximum;
