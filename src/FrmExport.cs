@@ -834,7 +834,6 @@ namespace PhotoMatch
 			false, null);
 
 			imgSrc.Dispose();
-			imgSrc.Dispose();
 			imgDes.Dispose();
 			imgChans[1].Dispose();
 			imgChans[2].Dispose();
