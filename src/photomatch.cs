@@ -122,19 +122,9 @@ namespace PhotoMatch
 
       Console.WriteLine("SearchPtr=" + SearchPtr);
 
-      Emgu.CV.DenseHistogram[] hist1R = new Emgu.CV.DenseHistogram[9];
       Emgu.CV.DenseHistogram[] hist1G = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist1B = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist2R = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist2G = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist2B = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] histR = new Emgu.CV.DenseHistogram[9];
       Emgu.CV.DenseHistogram[] histG = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] histB = new Emgu.CV.DenseHistogram[9];
-      double valueR = 0;
       double valueG = 0;
-      double valueB = 0;
-      double valueAll = 0;
       int matchCnt = 0;
       int idx = 0;
 
@@ -168,10 +158,7 @@ namespace PhotoMatch
         if ( IsSearchCancel == true)
         {
           IsSearchCancel = false;
-          DialogResult res;
-
-          res = MessageBox.Show("Photo Search Cancelled", "Time Lapse");
-          res.ToString();
+          MessageBox.Show("Photo Search Cancelled", "Time Lapse");
 
           // The same controls are restored on every exit (cancel, found, list exhausted); a
           // control disabled before a search must be added to all three.
@@ -306,19 +293,9 @@ namespace PhotoMatch
 
       Console.WriteLine("SearchPtr=" + SearchPtr);
 
-      Emgu.CV.DenseHistogram[] hist1R = new Emgu.CV.DenseHistogram[9];
       Emgu.CV.DenseHistogram[] hist1G = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist1B = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist2R = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist2G = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] hist2B = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] histR = new Emgu.CV.DenseHistogram[9];
       Emgu.CV.DenseHistogram[] histG = new Emgu.CV.DenseHistogram[9];
-      Emgu.CV.DenseHistogram[] histB = new Emgu.CV.DenseHistogram[9];
-      double valueR = 0;
       double valueG = 0;
-      double valueB = 0;
-      double valueAll = 0;
       int matchCnt = 0;
       int idx = 0;
 
@@ -342,10 +319,7 @@ namespace PhotoMatch
         if (IsSearchCancel == true)
         {
           IsSearchCancel = false;
-          DialogResult res;
-
-          res = MessageBox.Show("Photo Search Cancelled", "Time Lapse");
-          res.ToString();
+          MessageBox.Show("Photo Search Cancelled", "Time Lapse");
 
           fMain.mnuFile.Enabled = true;
           fMain.mnuSet.Enabled = true;
