@@ -257,7 +257,7 @@ namespace PhotoMatch
         // or compared.
         i += step - 1;
         i++;
-      } //for (i = 1; i < files.Count - 1; i++)
+      } //for (i = 1; i < files.Count; )
 
       fMain.mnuFile.Enabled = true;
       fMain.mnuSet.Enabled = true;
@@ -409,7 +409,7 @@ namespace PhotoMatch
         orgPhoto = imagePhoto;
         i += step - 1;
         i++;
-      } //for (i = 1; i < files.Count - 1; i++)
+      } //for (i = 1; i < files.Count; )
 
       fMain.mnuFile.Enabled = true;
       fMain.mnuSet.Enabled = true;
