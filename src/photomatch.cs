@@ -452,22 +452,22 @@ namespace PhotoMatch
       // The whole file is decoded on every call, so each visited photo is loaded four times.
       histSrc = new Image<Bgr, byte>( src );
 
-      Rectangle first_frame;
-      first_frame = new Rectangle();
+      Rectangle area_rect;
+      area_rect = new Rectangle();
       // Quarters use integer halves: a 101x60 ROI gives 50x30 quarters, and area 3 starts at
       // (X+50, Y+30); an odd last column or row is left out.
-      first_frame.Width = ROI.Width / 2;
-      first_frame.Height = ROI.Height / 2;
+      area_rect.Width = ROI.Width / 2;
+      area_rect.Height = ROI.Height / 2;
 
       // Area 0 is top-left, 1 top-right, 2 bottom-left, 3 bottom-right.
       int h_cnt = area / 2;
       int w_cnt = area % 2;
-      first_frame.X = ((ROI.Width / 2) * w_cnt) + ROI.X;
-      first_frame.Y = ((ROI.Height / 2) * h_cnt) + ROI.Y;
+      area_rect.X = ((ROI.Width / 2) * w_cnt) + ROI.X;
+      area_rect.Y = ((ROI.Height / 2) * h_cnt) + ROI.Y;
 
       // Clone throws when the quarter does not lie inside the image, so the ROI must fit every
       // photo in the list.
-      Bitmap bmp2 = histSrc.Bitmap.Clone(first_frame, histSrc.Bitmap.PixelFormat);
+      Bitmap bmp2 = histSrc.Bitmap.Clone(area_rect, histSrc.Bitmap.PixelFormat);
       Image<Bgr, byte> histMiddle = new Image<Bgr, byte>( bmp2 );
 
       Image<Gray, byte>[] histChan = histMiddle.Split();
